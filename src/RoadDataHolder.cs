@@ -1,0 +1,5 @@
+/// <summary>
+/// Declares no members and does not derive from MonoBehaviour.
+/// </summary>
+public class RoadDataHolder {
+}

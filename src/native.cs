@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class native : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    public void native1()
+    {
+    }
+    public void native2()
+    {
+    }
+    public void native3()
+    {
+    }
+}
