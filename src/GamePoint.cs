@@ -174,7 +174,7 @@ public class GamePoint : MonoBehaviour {
 		imageComplete.SetActive (false);
 	
 		
-		if (!Ads && PlayerPrefs.GetInt ("adsunlock") == 0) {
+		if (!Ads && PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
 			admob.Admob.Instance().showBannerRelative(admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_RIGHT, 0, "defaultBanner");
 		}
 
@@ -183,7 +183,7 @@ public class GamePoint : MonoBehaviour {
 		if (!Ads) {
 				
 			// Check to see if a video ad has finished loading and is ready.
-			if (PlayerPrefs.GetInt ("adsunlock") == 0) {
+			if (PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
 				// Tried in order: Unity Ads video, then Heyzap, then AdMob interstitial; at most
 				// one shows.
 				if (Advertisement.IsReady ()) {
@@ -227,14 +227,14 @@ public class GamePoint : MonoBehaviour {
 		imageComplete.SetActive (true);
 		
 
-		if (!Ads && PlayerPrefs.GetInt ("adsunlock") == 0) {
+		if (!Ads && PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
 			admob.Admob.Instance().showBannerRelative(admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_RIGHT, 0, "defaultBanner");
 		}
 
 		if (!Ads) {
 
 			// Check to see if a video ad has finished loading and is ready.
-			if (PlayerPrefs.GetInt ("adsunlock") == 0) {
+			if (PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
 				if (Advertisement.IsReady ()) {
 					//	 Display the video ad
 					Advertisement.Show ();
