@@ -305,7 +305,10 @@ namespace UnityEngine
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (!loaded.ContainsKey(path) && File.Exists(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".mat")))
+			{
 				loaded[path] = (Object)Activator.CreateInstance(systemTypeInstance);
+				loaded[path].name = path;
+			}
 			return loaded.GetValueOrDefault(path);
 		}
 	}
