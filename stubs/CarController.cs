@@ -25,8 +25,8 @@ public class RCCCarCamera : MonoBehaviour { }
 public class RCCAICarController : MonoBehaviour
 {
 	public int totalWaypointPassed;
-	public int currentWaypoint;
-	public float maximumSpeed = 20f;
+	const float maximumSpeed = 20f;
+	int currentWaypoint;
 	RCCAIWaypointsContainer waypointsContainer;
 
 	void Start()
