@@ -307,7 +307,6 @@ public class MissionTests
 		Assert.Equal("PlayScreen1", Host.RequestedScene);
 		Assert.True(PauseSetting.levelbool);
 		Assert.Equal(1, PlayerPrefs.GetInt("DestroyBackground"));
-		PauseSetting.levelbool = false;
 	}
 
 	[Theory]
