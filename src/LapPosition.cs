@@ -112,11 +112,20 @@ public class LapPosition : MonoBehaviour
         // left wheel.
         navigator.transform.localPosition = new Vector3(0, carController.FrontLeftWheelCollider.transform.localPosition.y, carController.FrontLeftWheelCollider.transform.localPosition.z);
         AICars = GameObject.FindGameObjectsWithTag("Vehicle");
+        // A car gone from the array shifts the indices and leaves flags past its end, so the
+        // count starts again from 1 and every car is compared afresh below.
+        if (AICars.Length != racers)
+        {
+            racers = AICars.Length;
+            posi = 1;
+            increAded = increAded1 = increAded2 = increAded3 = increAded4 = false;
+        }
 
 
         // Ranking rule: posi starts at 1 and each AI car whose totalWaypointPassed is higher than
         // the player's adds one. The flag for that array index makes sure the car is counted once.
-        // The flag is cleared only when the player is strictly ahead, so a tie changes nothing.
+        // While the number of cars stays the same, the flag is cleared only when the player is
+        // strictly ahead, so a tie changes nothing.
         // Example: player 12, car 15 gives posi 2; later player 16, car 15 gives posi 1.
         if (AICars.Length == 5)
         {
@@ -351,8 +360,9 @@ public class LapPosition : MonoBehaviour
             }
         }
 
-            else if(AICars.Length == 0)
+            else if(AICars.Length == 0 && !raceEnded)
         {
+            raceEnded = true;
             gameObject.GetComponent<RCCCarControllerV2>().KillOrStartEngine();
             WinorFail.SetActive(true);
             // This reads the position saved to PlayerPrefs, which is written further down in
@@ -380,16 +390,18 @@ public class LapPosition : MonoBehaviour
             // The race ends once the remaining time drops to 1 second or less. First place
             // advances the level through Newfunc2, and any other place replays it through
             // Newfunc3.
-            if (timer <= 1f && posi == 1)
+            if (timer <= 1f && posi == 1 && !raceEnded)
             {
+                raceEnded = true;
                 gameObject.GetComponent<RCCCarControllerV2>().KillOrStartEngine();
                 WinorFail.SetActive(true);
                 WFText.text = PlayerPrefs.GetInt("PlayerPos").ToString() + "  Position";
                 timing.gameObject.SetActive(false);
                 Invoke("Newfunc2", 3f);
             }
-            else if (timer <= 1f && posi != 1)
+            else if (timer <= 1f && posi != 1 && !raceEnded)
             {
+                raceEnded = true;
                 gameObject.GetComponent<RCCCarControllerV2>().KillOrStartEngine();
                 WinorFail.SetActive(true);
                 WFText.text = PlayerPrefs.GetInt("PlayerPos").ToString() + "  Position";
@@ -590,7 +602,7 @@ public class LapPosition : MonoBehaviour
         // The car restarts almost from rest, and funrest2 raises the speed to 10 one second later.
         gameObject.GetComponent<RCCCarControllerV2>().speed = 1;
         // The two repeating calls run at different rates, so cbody is switched on and off and the
-        // body blinks after the reset.
+        // body blinks until funrest2 stops them.
         InvokeRepeating("show", 0f, 0.1f);
         InvokeRepeating("hide", 0f, 0.2f);
         Invoke("funrest2", 1f);
@@ -602,6 +614,9 @@ public class LapPosition : MonoBehaviour
     void funrest2()
     {
         gameObject.GetComponent<RCCCarControllerV2>().speed = 10;
+        CancelInvoke("show");
+        CancelInvoke("hide");
+        show();
     }
     public GameObject cbody;
     void show()
@@ -617,7 +632,8 @@ public class LapPosition : MonoBehaviour
 
     /// <summary>
     /// One flag per index of AICars, not per car object. The array is rebuilt every frame, so a
-    /// flag follows whatever car lands at that index.
+    /// flag follows whatever car lands at that index. Update clears them all when the number of
+    /// cars changes.
     /// </summary>
     bool increAded;
     bool increAded1;
@@ -626,6 +642,8 @@ public class LapPosition : MonoBehaviour
     bool increAded4;
     public Text timing;
     bool[] jun;
+    int racers;
+    bool raceEnded;
     float timer;
     int minutes;
     int seconds;

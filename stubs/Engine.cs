@@ -102,6 +102,7 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
 			Host.timers.Add(new Host.Timer { owner = this, method = methodName, due = Host.now + time, rate = repeatRate });
+		public void CancelInvoke(string methodName) => Host.timers.RemoveAll(t => t.owner == this && t.method == methodName);
 
 		public void StartCoroutine(string methodName) =>
 			Host.Step(new Host.Timer { owner = this, routine = (IEnumerator)GetType().GetMethod(methodName, Host.Flags).Invoke(this, null) });

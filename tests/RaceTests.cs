@@ -51,6 +51,11 @@ public class RaceTests
 		player.totalWaypointPassed = 16;
 		Host.Run(0.02f);
 		Assert.Equal("1 / 4", player.pos.text);
+		rivals[2].totalWaypointPassed = 20;
+		Host.Run(0.02f);
+		rivals[2].gameObject.SetActive(false);
+		Host.Run(0.02f);
+		Assert.Equal("1 / 3", player.pos.text);
 	}
 
 	[Fact]
@@ -138,6 +143,9 @@ public class RaceTests
 		Assert.False(player.WinorFail.activeInHierarchy);
 		Host.Run(0.6f);
 		Assert.True(player.WinorFail.activeInHierarchy && !player.timing.gameObject.activeInHierarchy);
+		Assert.False(car.engineRunning);
+		Host.Run(0.02f);
+		Assert.False(car.engineRunning);
 		Host.Run(3.1f);
 		Assert.Equal(next, PlayerPrefs.GetInt("LevelNumber"));
 		Assert.Equal("PlayScreen", Host.RequestedScene);
@@ -210,6 +218,8 @@ public class RaceTests
 		var rival = Rivals(1)[0];
 		Host.Run(0.02f);
 		rival.gameObject.SetActive(false);
+		Host.Run(0.02f);
+		Assert.False(car.engineRunning);
 		Host.Run(0.02f);
 		Assert.False(car.engineRunning);
 		Assert.True(player.WinorFail.activeInHierarchy);
