@@ -365,11 +365,15 @@ public class GamePoint : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Leaving any trigger resets the progress bar to zero and hides it.
+	/// Leaving any trigger resets the progress bar to zero and hides it; leaving the end box also
+	/// cancels the win it scheduled.
 	/// </summary>
 	void OnTriggerExit(Collider other)
 	{
 
+		if (other.gameObject.tag == "EndBox") {
+			CancelInvoke ("EndCanWin");
+		}
 		TimerBool = false;
 		timeincr = 0f;
 		ImageSld.gameObject.transform.parent.gameObject.SetActive (false);

@@ -110,6 +110,7 @@ public class PauseSetting : MonoBehaviour {
 	}
 public void YesBtn()
 	{
+		AudioListener.pause = false;
 		Time.timeScale = 1f;		
 		PlayerPrefs.SetInt("DestroyBackground",1);
 		Application.LoadLevel("PlayScreen1");

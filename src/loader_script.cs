@@ -27,7 +27,8 @@ public class loader_script : MonoBehaviour
 
     void OnTriggerStay(Collider other)
     {
-        timeincr += Time.deltaTime;
+        if (other.gameObject.tag == "parkingtag")
+            timeincr += Time.deltaTime;
         if (timeincr > 5)
         {
             if (other.gameObject.tag == "parkingtag" && PlayerPrefs.GetInt("LevelNumber") == 8)
@@ -83,6 +84,11 @@ public class loader_script : MonoBehaviour
                 levels[18].SetActive(true);
             }
         }
+    }
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.tag == "parkingtag")
+            timeincr = 0;
     }
     void Update()
     {

@@ -236,6 +236,14 @@ public class MissionTests
 		Assert.False(bus.ImageSld.transform.parent.gameObject.activeInHierarchy);
 		Assert.Equal("0%", bus.TextSld.text);
 		Assert.Equal(0f, bus.ImageSld.fillAmount);
+		Host.Run(3.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt("LevelNumber"));
+		Enter("EndBox");
+		Host.Run(2f);
+		bus.gameObject.SendMessage("OnTriggerExit", Scene.Trigger("EndBox"));
+		Enter("EndBox");
+		Host.Run(5.1f);
+		Assert.Equal(2, PlayerPrefs.GetInt("LevelNumber"));
 	}
 
 	[Theory]
@@ -314,7 +322,7 @@ public class MissionTests
 	[InlineData("Restart", 4)]
 	[InlineData("MainMenu", "Loading")]
 	[InlineData("YesBtn", "PlayScreen1")]
-	public void PauseMenuButtonsRestoreTime(string button, object scene)
+	public void PauseMenuButtonsRestoreTimeAndSound(string button, object scene)
 	{
 		Application.loadedLevel = 4;
 		var menu = Scene.Wire(Scene.New<PauseSetting>());
@@ -323,6 +331,7 @@ public class MissionTests
 		Assert.Equal(0f, Time.timeScale);
 		typeof(PauseSetting).GetMethod(button).Invoke(menu, null);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.False(AudioListener.pause);
 		Assert.Equal(scene, Host.RequestedScene);
 	}
 
@@ -339,10 +348,14 @@ public class MissionTests
 		foreach (var prado in prados) prado.SetActive(false);
 		loader.parking.tag = "parkingtag";
 		var parking = loader.parking.AddComponent<Collider>();
+		var road = Scene.Trigger("Untagged");
 		Host.Run(3.1f);
+		for (int frame = 0; frame < 100; frame++, Host.Run(0.02f)) loader.gameObject.SendMessage("OnTriggerStay", parking);
+		loader.gameObject.SendMessage("OnTriggerExit", parking);
 		for (int frame = 0; frame < 255; frame++)
 		{
 			if (frame == 245) Assert.True(bus != null && Scene.Active(prados).Length == 0);
+			loader.gameObject.SendMessage("OnTriggerStay", road);
 			if (parking.gameObject.activeInHierarchy) loader.gameObject.SendMessage("OnTriggerStay", parking);
 			Host.Run(0.02f);
 		}
