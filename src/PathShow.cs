@@ -10,6 +10,7 @@ public class PathShow : MonoBehaviour {
 
 	void OnDrawGizmos()
 	{
+		Gizmos.color = Cgizmoz;
 		AllPaths = transform.GetComponentsInChildren<Transform>();
 
 		for (int i = 0; i < AllPaths.Length; i++) {

@@ -295,6 +295,7 @@ namespace UnityEngine
 
 	public static class Gizmos
 	{
+		public static Color color;
 		public static void DrawLine(Vector3 from, Vector3 to) => Host.GizmoLines.Add((from, to));
 	}
 
