@@ -18,7 +18,7 @@ public class GamePoint : MonoBehaviour {
 	float timer;
 	int minutes;      
 	int seconds;
-	bool shaomao;
+	bool hidden;
 	bool TimerBool;
 	float timeincr;
 	public GameObject tryBtn;
@@ -353,14 +353,14 @@ public class GamePoint : MonoBehaviour {
 
 	void showGogo()
 	{
-		if (!shaomao)
+		if (!hidden)
 		{
 			rendering.enabled = false;
-			shaomao = true; 
+			hidden = true; 
 		} else
 		{
 			rendering.enabled = true;
-			shaomao = false;
+			hidden = false;
 		}
 	}
 
