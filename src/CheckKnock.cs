@@ -4,8 +4,8 @@ using UnityEngine.UI;
 public class CheckKnock : MonoBehaviour
 {
     public Text knock;
-    int i;
-    int j;
+    int crossed;
+    int racers;
     int winorretry;
     GameObject[] AICars;
     public GameObject WinorFail;
@@ -23,8 +23,8 @@ public class CheckKnock : MonoBehaviour
     {
         AICars = GameObject.FindGameObjectsWithTag("Vehicle");
         // Recounted every frame, and only active objects are found, so hidden vehicles drop out.
-        // Plus one for the player: 3 AI cars give j = 4.
-        j = AICars.Length + 1;
+        // Plus one for the player: 3 AI cars give racers = 4.
+        racers = AICars.Length + 1;
     }
     void func()// to load PlayScreen
     {
@@ -36,11 +36,11 @@ public class CheckKnock : MonoBehaviour
     {
         if (other.gameObject.tag == "Vehicle" || other.gameObject.tag == "Player")
         {
-            i++;
-            // Only the entry that brings the count to j acts, then i restarts at zero.
-            if (i == j) //when all the vehicles reach the finish line
+            crossed++;
+            // Only the entry that brings the count to racers acts, then crossed restarts at zero.
+            if (crossed == racers) //when all the vehicles reach the finish line
             {
-                knock.text = i + " One ";
+                knock.text = crossed + " One ";
                 if (other.gameObject.tag == "Vehicle")
                 {
                     other.gameObject.SetActive(false);
@@ -53,7 +53,7 @@ public class CheckKnock : MonoBehaviour
                     // The position panel stays up for 3 seconds before the menu loads.
                     Invoke("func", 3f);
                 }
-                i = 0;
+                crossed = 0;
             }
         }
     }
