@@ -118,7 +118,7 @@ public class LapPosition : MonoBehaviour
         {
             racers = AICars.Length;
             posi = 1;
-            increAded = increAded1 = increAded2 = increAded3 = increAded4 = false;
+            countedAhead0 = countedAhead1 = countedAhead2 = countedAhead3 = countedAhead4 = false;
         }
 
 
@@ -131,72 +131,72 @@ public class LapPosition : MonoBehaviour
         {
             if (AICars[0] != null)
             {
-                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == false)
+                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == false)
                 {
                     posi++;
-                    increAded = true;
+                    countedAhead0 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == true)
+                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == true)
                 {
-                    increAded = false;
+                    countedAhead0 = false;
                     posi--;
                 }
 
             }
             if (AICars[1] != null)
             {
-                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == false)
+                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead1 == false)
                 {
                     posi++;
-                    increAded1 = true;
+                    countedAhead1 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == true)
+                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead1 == true)
                 {
-                    increAded1 = false;
+                    countedAhead1 = false;
                     posi--;
                 }
             }
             if (AICars[2] != null)
             {
-                if (totalWaypointPassed < AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && increAded2 == false)
+                if (totalWaypointPassed < AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead2 == false)
                 {
                     posi++;
-                    increAded2 = true;
+                    countedAhead2 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && increAded2 == true)
+                else if (totalWaypointPassed > AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead2 == true)
                 {
-                    increAded2 = false;
+                    countedAhead2 = false;
                     posi--;
                 }
             }
             if (AICars[3] != null)
             {
-                if (totalWaypointPassed < AICars[3].GetComponent<RCCAICarController>().totalWaypointPassed && increAded3 == false)
+                if (totalWaypointPassed < AICars[3].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead3 == false)
                 {
                     posi++;
-                    increAded3 = true;
+                    countedAhead3 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[3].GetComponent<RCCAICarController>().totalWaypointPassed && increAded3 == true)
+                else if (totalWaypointPassed > AICars[3].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead3 == true)
                 {
-                    increAded3 = false;
+                    countedAhead3 = false;
                     posi--;
                 }
             }
             if (AICars[4] != null)
             {
-                if (totalWaypointPassed < AICars[4].GetComponent<RCCAICarController>().totalWaypointPassed && increAded4 == false)
+                if (totalWaypointPassed < AICars[4].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead4 == false)
                 {
                     posi++;
-                    increAded4 = true;
+                    countedAhead4 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[4].GetComponent<RCCAICarController>().totalWaypointPassed && increAded4 == true)
+                else if (totalWaypointPassed > AICars[4].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead4 == true)
                 {
-                    increAded4 = false;
+                    countedAhead4 = false;
                     posi--;
                 }
             }
@@ -206,58 +206,58 @@ public class LapPosition : MonoBehaviour
         {
             if (AICars[0] != null)
             {
-                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == false)
+                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == false)
                 {
                     posi++;
-                    increAded = true;
+                    countedAhead0 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == true)
+                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == true)
                 {
-                    increAded = false;
+                    countedAhead0 = false;
                     posi--;
                 }
 
             }
             if (AICars[1] != null)
             {
-                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == false)
+                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead1 == false)
                 {
                     posi++;
-                    increAded1 = true;
+                    countedAhead1 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == true)
+                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead1 == true)
                 {
-                    increAded1 = false;
+                    countedAhead1 = false;
                     posi--;
                 }
             }
             if (AICars[2] != null)
             {
-                if (totalWaypointPassed < AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && increAded2 == false)
+                if (totalWaypointPassed < AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead2 == false)
                 {
                     posi++;
-                    increAded2 = true;
+                    countedAhead2 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && increAded2 == true)
+                else if (totalWaypointPassed > AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead2 == true)
                 {
-                    increAded2 = false;
+                    countedAhead2 = false;
                     posi--;
                 }
             }
             if (AICars[3] != null)
             {
-                if (totalWaypointPassed < AICars[3].GetComponent<RCCAICarController>().totalWaypointPassed && increAded3 == false)
+                if (totalWaypointPassed < AICars[3].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead3 == false)
                 {
                     posi++;
-                    increAded3 = true;
+                    countedAhead3 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[3].GetComponent<RCCAICarController>().totalWaypointPassed && increAded3 == true)
+                else if (totalWaypointPassed > AICars[3].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead3 == true)
                 {
-                    increAded3 = false;
+                    countedAhead3 = false;
                     posi--;
                 }
             }
@@ -266,44 +266,44 @@ public class LapPosition : MonoBehaviour
         {
             if (AICars[0] != null)
             {
-                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == false)
+                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == false)
                 {
                     posi++;
-                    increAded = true;
+                    countedAhead0 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == true)
+                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == true)
                 {
-                    increAded = false;
+                    countedAhead0 = false;
                     posi--;
                 }
 
             }
             if (AICars[1] != null)
             {
-                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == false)
+                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead1 == false)
                 {
                     posi++;
-                    increAded1 = true;
+                    countedAhead1 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == true)
+                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead1 == true)
                 {
-                    increAded1 = false;
+                    countedAhead1 = false;
                     posi--;
                 }
             }
             if (AICars[2] != null)
             {
-                if (totalWaypointPassed < AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && increAded2 == false)
+                if (totalWaypointPassed < AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead2 == false)
                 {
                     posi++;
-                    increAded2 = true;
+                    countedAhead2 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && increAded2 == true)
+                else if (totalWaypointPassed > AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead2 == true)
                 {
-                    increAded2 = false;
+                    countedAhead2 = false;
                     posi--;
                 }
             }
@@ -312,30 +312,30 @@ public class LapPosition : MonoBehaviour
         {
             if (AICars[0] != null)
             {
-                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == false)
+                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == false)
                 {
                     posi++;
-                    increAded = true;
+                    countedAhead0 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == true)
+                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == true)
                 {
-                    increAded = false;
+                    countedAhead0 = false;
                     posi--;
                 }
 
             }
             if (AICars[1] != null)
             {
-                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == false)
+                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead1 == false)
                 {
                     posi++;
-                    increAded1 = true;
+                    countedAhead1 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == true)
+                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead1 == true)
                 {
-                    increAded1 = false;
+                    countedAhead1 = false;
                     posi--;
                 }
             }
@@ -345,15 +345,15 @@ public class LapPosition : MonoBehaviour
         {
             if (AICars[0] != null)
             {
-                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == false)
+                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == false)
                 {
                     posi++;
-                    increAded = true;
+                    countedAhead0 = true;
 
                 }
-                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == true)
+                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && countedAhead0 == true)
                 {
-                    increAded = false;
+                    countedAhead0 = false;
                     posi--;
                 }
 
@@ -635,11 +635,11 @@ public class LapPosition : MonoBehaviour
     /// flag follows whatever car lands at that index. Update clears them all when the number of
     /// cars changes.
     /// </summary>
-    bool increAded;
-    bool increAded1;
-    bool increAded2;
-    bool increAded3;
-    bool increAded4;
+    bool countedAhead0;
+    bool countedAhead1;
+    bool countedAhead2;
+    bool countedAhead3;
+    bool countedAhead4;
     public Text timing;
     bool[] jun;
     int racers;
