@@ -376,8 +376,7 @@ public class LapPosition : MonoBehaviour
             PlayerPrefs.SetInt("PlayerPos", posi);
             // Racer count is the AI cars plus the player. Example: 3 AI cars and posi 2 display "2
             // / 4".
-            int getPos = AICars.Length +1;
-            pos.text = (posi + " / " + getPos).ToString();
+            pos.text = posi + " / " + (AICars.Length + 1);
         }
         // Levels 7, 8 and 9 are timed. Starting from 100 seconds, minutes = 1 and seconds = 40, so
         // the display reads "01:40".
