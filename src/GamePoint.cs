@@ -105,10 +105,9 @@ public class GamePoint : MonoBehaviour {
 		
 		if (other.gameObject.tag == "mine") {
 			particFIRE.SetActive (true);
-			Rigidbody carRigid = GetComponent<Rigidbody>();
 			// Freezes position on all three axes until unfree or an "aim" trigger clears the
 			// constraints.
-			carRigid.constraints = RigidbodyConstraints.FreezePosition;
+			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition;
 			fircam.SetActive (true);
 			rccanvas.SetActive (false);
 			rcccam.SetActive (false);
@@ -393,8 +392,7 @@ public class GamePoint : MonoBehaviour {
 			EndCan ();
 		
 		} else if (other.gameObject.tag =="aim") {
-			Rigidbody carRigid = GetComponent<Rigidbody>();
-			carRigid.constraints = RigidbodyConstraints.None;
+			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 		}else if (other.gameObject.tag =="aim1") {
 			other.gameObject.SetActive (false);
 		}
@@ -430,13 +428,13 @@ public class GamePoint : MonoBehaviour {
 		{
 			if (other.gameObject.tag == "army")
 			{
-				WinLose.gameObject.SetActive (true);
+				WinLose.SetActive (true);
 				Invoke ("hideTxt", 2f);
 
 			}
 			if (other.gameObject.tag == "drop")
 			{
-				WinLose.gameObject.SetActive (true);
+				WinLose.SetActive (true);
 				Invoke ("hideTxt", 2f);
 
 			}
@@ -654,8 +652,7 @@ public class GamePoint : MonoBehaviour {
 
 	void unfree()
 	{
-		Rigidbody carRigid = GetComponent<Rigidbody>();
-		carRigid.constraints = RigidbodyConstraints.None;
+		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 	}
 
 	/// <summary>
@@ -663,12 +660,11 @@ public class GamePoint : MonoBehaviour {
 	/// </summary>
 	void freez()
 	{
-		Rigidbody carRigid = GetComponent<Rigidbody>();
-		carRigid.constraints = RigidbodyConstraints.FreezePosition;
+		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition;
 	}
 
 	void hideTxt(){
-		WinLose.gameObject.SetActive (false);
+		WinLose.SetActive (false);
 
 	}
 	}
