@@ -36,7 +36,7 @@ public class GamePoint : MonoBehaviour {
 	public Image star3;
 	public GameObject partic;
 	public GameObject badMoveTxt;
-	bool Ads;
+	bool adShown;
 	public GameObject[] army_man;
 	public GameObject[] busarmy;
 	public GameObject rcccam;
@@ -60,7 +60,7 @@ public class GamePoint : MonoBehaviour {
 		LiveText.text = live.ToString ();
 		timer = 0;
 		badMoveTxt.SetActive (false);
-		Ads = false;
+		adShown = false;
 		ImageSld.gameObject.transform.parent.gameObject.SetActive (false);
 
 		// GetInt returns 0 for a missing key, so the banner shows until a nonzero value is stored.
@@ -173,13 +173,13 @@ public class GamePoint : MonoBehaviour {
 		imageComplete.SetActive (false);
 	
 		
-		if (!Ads && PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
+		if (!adShown && PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
 			admob.Admob.Instance().showBannerRelative(admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_RIGHT, 0, "defaultBanner");
 		}
 
-		// EndCan can be scheduled from several hits in one run; the Ads flag limits the
+		// EndCan can be scheduled from several hits in one run; the adShown flag limits the
 		// full-screen ad to the first call.
-		if (!Ads) {
+		if (!adShown) {
 				
 			// Check to see if a video ad has finished loading and is ready.
 			if (PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
@@ -207,7 +207,7 @@ public class GamePoint : MonoBehaviour {
 
 			
 			
-			Ads = true;
+			adShown = true;
 		}
 	
 	}
@@ -226,11 +226,11 @@ public class GamePoint : MonoBehaviour {
 		imageComplete.SetActive (true);
 		
 
-		if (!Ads && PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
+		if (!adShown && PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
 			admob.Admob.Instance().showBannerRelative(admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_RIGHT, 0, "defaultBanner");
 		}
 
-		if (!Ads) {
+		if (!adShown) {
 
 			// Check to see if a video ad has finished loading and is ready.
 			if (PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
@@ -254,7 +254,7 @@ public class GamePoint : MonoBehaviour {
 			}
 			admob.Admob.Instance().showBannerRelative(admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_RIGHT, 0, "defaultBanner");
 
-			Ads = true;
+			adShown = true;
 		}
 	}
 
