@@ -18,8 +18,7 @@ public class PathShow : MonoBehaviour {
 			// Index 0 is this transform itself, so lines join consecutive children only.
 			if (i > 1 && AllPaths[i] != transform) {
 
-			int pindex = i - 1;
-			Gizmos.DrawLine(AllPaths[pindex].position, AllPaths[i].position);
+			Gizmos.DrawLine(AllPaths[i - 1].position, AllPaths[i].position);
 			}
 		}
 
