@@ -114,9 +114,9 @@ public class LapPosition : MonoBehaviour
         AICars = GameObject.FindGameObjectsWithTag("Vehicle");
         // A car gone from the array shifts the indices and leaves flags past its end, so the
         // count starts again from 1 and every car is compared afresh below.
-        if (AICars.Length != racers)
+        if (AICars.Length != rivals)
         {
-            racers = AICars.Length;
+            rivals = AICars.Length;
             posi = 1;
             countedAhead0 = countedAhead1 = countedAhead2 = countedAhead3 = countedAhead4 = false;
         }
@@ -641,7 +641,7 @@ public class LapPosition : MonoBehaviour
     bool countedAhead4;
     public Text timing;
     bool[] jun;
-    int racers;
+    int rivals;
     bool raceEnded;
     float timer;
     int minutes;
